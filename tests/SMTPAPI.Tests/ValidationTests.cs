@@ -1,0 +1,26 @@
+using SMTPAPI.Exceptions;
+
+using SMTPAPI.InterfaceImplementation;
+
+using Xunit;
+
+namespace SMTPAPI.Tests
+{
+    /// <summary>
+    /// Checks the address rule of <see cref="Validation"/>.
+    /// </summary>
+    public class ValidationTests
+    {
+        /// <summary>
+        /// A bracketed numeric host is accepted; a host with no dot is refused.
+        /// </summary>
+        [Fact]
+        public void AcceptsBracketedHostAndRefusesHostWithoutDot()
+        {
+            Validation validation = new Validation();
+
+            Assert.True(validation.IsValidaEmail("user@[127.0.0.1]"));
+            Assert.Throws<InvalidEmailException>(() => validation.IsValidaEmail("user@localhost"));
+        }
+    }
+}

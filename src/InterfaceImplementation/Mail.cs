@@ -49,11 +49,17 @@ namespace SMTPAPI.InterfaceImplementation
         {
             foreach (RecieversList eachReciver in recieverList)
             {
+                // A group with no addresses adds nothing, since the collection Add throws on an
+                // empty string.
+                if (eachReciver.RecieverList == null || eachReciver.RecieverList.Count == 0)
+                {
+                    continue;
+                }
                 switch (eachReciver.RecieverType)
                 {
                     case Enums.RecieverTypes.TO:
                         // The collection Add accepts one comma-separated string, so the joined
-                        // list adds every address at once; an empty string would make Add throw.
+                        // list adds every address at once.
                         mailMessage.To.Add(GenerateRecieverList(eachReciver.RecieverList));
                         break;
                     case Enums.RecieverTypes.Cc:

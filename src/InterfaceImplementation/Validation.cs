@@ -18,10 +18,10 @@ namespace SMTPAPI.InterfaceImplementation
         /// </returns>
         public bool IsValidaEmail(string inputEmail)
         {
-            // Accepts a local part of letters, digits, underscore, hyphen and dot, then either a
-            // bracketed numeric host or dotted labels ending in a two-to-four letter or
-            // one-to-three digit suffix.
-            string strRegex = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" + @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\" + @".)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
+            // Accepts a local part of letters, digits, underscore, hyphen, dot and plus, then
+            // either a bracketed numeric host or dotted labels ending in a suffix of two or more
+            // letters or one-to-three digits.
+            string strRegex = @"^([a-zA-Z0-9_\-\.\+]+)@((\[[0-9]{1,3}" + @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\" + @".)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$";
             Regex re = new Regex(strRegex);
             // A null input makes IsMatch throw an ArgumentNullException rather than the custom
             // exception.

@@ -114,7 +114,7 @@ namespace SMTPAPI.MainClass
             try
             {
                 list = new List<string>();
-                string[] recievers = recieverList.Split(',');
+                string[] recievers = (recieverList ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                 foreach (string reciever in recievers)
                 {
                     // The check either returns true or throws, so every entry that reaches the add

@@ -47,6 +47,21 @@ namespace SMTPAPI.Tests
         }
 
         /// <summary>
+        /// Addresses split by comma and space are trimmed, and with an empty Cc and a null Bcc the
+        /// mail goes to To alone.
+        /// </summary>
+        [Fact]
+        public void SendsWithoutCcOrBcc()
+        {
+            using (TestSmtpServer server = new TestSmtpServer())
+            {
+                new MailGenerator().Generate(TestSmtpServer.UserName, TestSmtpServer.Password, "to1@example.com, to2@example.com", "", null, null, "Hello", "Greetings", false, null, "localhost", server.Port);
+
+                Assert.Equal(new[] { "to1@example.com", "to2@example.com" }, server.Recipients[0].OrderBy(address => address));
+            }
+        }
+
+        /// <summary>
         /// An HTML mail is a page whose title and paragraph hold the encoded subject and body, under
         /// the header image.
         /// </summary>

@@ -12,7 +12,8 @@ namespace SMTPAPI.Tests
     public class ValidationTests
     {
         /// <summary>
-        /// A bracketed numeric host is accepted; a host with no dot is refused.
+        /// A bracketed numeric host, a plus in the local part and a long suffix are accepted; a host
+        /// with no dot is refused.
         /// </summary>
         [Fact]
         public void AcceptsBracketedHostAndRefusesHostWithoutDot()
@@ -20,6 +21,8 @@ namespace SMTPAPI.Tests
             Validation validation = new Validation();
 
             Assert.True(validation.IsValidaEmail("user@[127.0.0.1]"));
+            Assert.True(validation.IsValidaEmail("first+tag@example.com"));
+            Assert.True(validation.IsValidaEmail("user@example.museum"));
             Assert.Throws<InvalidEmailException>(() => validation.IsValidaEmail("user@localhost"));
         }
     }

@@ -14,7 +14,6 @@ namespace SMTPAPI.Exceptions
         {
             // Carries no message; the other constructor is used when the bad address should be
             // reported.
-            return;
         }
 
         /// <summary>
@@ -24,7 +23,6 @@ namespace SMTPAPI.Exceptions
         public InvalidEmailException(string message)
             : base(message)
         {
-            return;
         }
     }
 }

@@ -92,7 +92,7 @@ namespace SMTPAPI.InterfaceImplementation
                     }
                     else
                     {
-                        list = list + ("," + reciever);
+                        list = list + "," + reciever;
                     }
                 }
             }
